@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -22,18 +23,31 @@ namespace ResetFileDates.Tests
 			string changed = Path.Combine(root, "changed.txt");
 			string same = Path.Combine(root, "sub", "same.txt");
 			string readOnly = Path.Combine(root, "readonly.txt");
+			string locked = Path.Combine(root, "locked.txt");
 			Directory.CreateDirectory(Path.GetDirectoryName(same));
 			File.WriteAllText(changed, "");
 			File.WriteAllText(same, "");
 			File.WriteAllText(readOnly, "");
+			File.WriteAllText(locked, "");
 			File.SetLastWriteTime(changed, DateTime.Now.AddDays(1));
+			File.SetLastWriteTime(locked, DateTime.Now.AddDays(1));
+			Process.Start("chattr", new[] { "+i", locked }).WaitForExit();
 			File.SetAttributes(readOnly, FileAttributes.ReadOnly);
 
-			string output = Run(root, "/d");
+			string output;
+			try
+			{
+				output = Run(root, "/d");
+			}
+			finally
+			{
+				Process.Start("chattr", new[] { "-i", locked }).WaitForExit();
+			}
 
 			Assert.Contains("CreationTime synchronized with ModifyTime: " + changed, output);
 			Assert.Contains("CreationTime not modified: " + same, output);
 			Assert.Contains("File not modified. ReadOnly: " + readOnly, output);
+			Assert.Contains("Access to the path '" + locked + "' is denied.", output);
 			Directory.Delete(root, true);
 		}
 

@@ -64,9 +64,21 @@ namespace ResetFileDates
 					{
 						if (fi.CreationTime != fi.LastWriteTime)
 						{
-							fi.CreationTime = fi.LastWriteTime;
-							if (debug)
-								Console.Out.WriteLine("CreationTime synchronized with ModifyTime: " + fi.FullName);
+							try
+							{
+								fi.CreationTime = fi.LastWriteTime;
+								if (debug)
+									Console.Out.WriteLine("CreationTime synchronized with ModifyTime: " + fi.FullName);
+							}
+							// The file is locked or its times may not be set.
+							catch (UnauthorizedAccessException e)
+							{
+								Console.Out.WriteLine(e.Message);
+							}
+							catch (IOException e)
+							{
+								Console.Out.WriteLine(e.Message);
+							}
 						}
 						else
 							if (debug)
