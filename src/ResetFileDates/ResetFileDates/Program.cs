@@ -71,11 +71,7 @@ namespace ResetFileDates
 									Console.Out.WriteLine("CreationTime synchronized with ModifyTime: " + fi.FullName);
 							}
 							// The file is locked or its times may not be set.
-							catch (UnauthorizedAccessException e)
-							{
-								Console.Out.WriteLine(e.Message);
-							}
-							catch (IOException e)
+							catch (Exception e) when (e is UnauthorizedAccessException || e is IOException)
 							{
 								Console.Out.WriteLine(e.Message);
 							}
